@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MainGame : MonoBehaviour
+{
+	public bool gameStarted;
+}//MainGame.
