@@ -18,12 +18,6 @@ public class PlayerScript : MonoBehaviour
 	}//Start.
 	void FixedUpdate()
 	{
-		// The clamp runs before this step's move, so the object may sit outside the range until
-		// the next FixedUpdate clamps it.
-		float clampedX = Mathf.Clamp(transform.position.x, maxLeft, maxRight);
-		Vector3 position = transform.position;
-		position.x = clampedX;
-		transform.position = position;
 		if(Input.GetMouseButton(0))
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -37,6 +31,11 @@ public class PlayerScript : MonoBehaviour
 		Vector3 localPosition = myTransform.localPosition;
 		localPosition.x = newX;
 		myTransform.localPosition = localPosition;
+		// The clamp runs after this step's move, so the object never rests outside the range.
+		float clampedX = Mathf.Clamp(transform.position.x, maxLeft, maxRight);
+		Vector3 position = transform.position;
+		position.x = clampedX;
+		transform.position = position;
 	}//FixedUpdate.
 	Ray ray;
 	RaycastHit rayCastHit;
