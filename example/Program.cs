@@ -16,7 +16,6 @@ public static class Program
 			return 2;
 		}
 		Scenes.byName[args[0]]();
-		Engine.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
