@@ -50,15 +50,9 @@ namespace UnityEngine
 				script.started = true;
 				script.Call("Start");
 			}
-			foreach (MonoBehaviour script in All<MonoBehaviour>().ToList())
-			{
-				script.Call("FixedUpdate");
-			}
+			CallAll("FixedUpdate");
 			CheckTriggers();
-			foreach (MonoBehaviour script in All<MonoBehaviour>().ToList())
-			{
-				script.Call("Update");
-			}
+			CallAll("Update");
 			// Half a frame of margin keeps float rounding from putting a due call a frame late.
 			foreach (Timer timer in timers.Where(timer => timer.due <= Time.time + Time.deltaTime / 2).ToList())
 			{
@@ -79,6 +73,14 @@ namespace UnityEngine
 			}
 			Input.EndFrame();
 			frameCount++;
+		}
+
+		static void CallAll(string methodName)
+		{
+			foreach (MonoBehaviour script in All<MonoBehaviour>().ToList())
+			{
+				script.Call(methodName);
+			}
 		}
 
 		internal static IEnumerable<T> All<T>()
