@@ -109,14 +109,15 @@ public class PropertySceneScript : MonoBehaviour
 			{
 				sounds.PlayTouchSound();
 				buyConfirmation.SetActive(false);
-				// An equal balance is enough and leaves 0 coins. On failure the dialog still
-				// closes and the notice shows.
-				if (PlayerPrefs.GetInt("totalCash") >= buyCost)
+				// An equal balance is enough and leaves 0 coins. An owned property and 20YourSelf
+				// can't be bought. On failure the dialog still closes and the notice shows.
+				if (PlayerPrefs.GetInt("totalCash") >= buyCost && PlayerPrefs.GetInt(currentSelection.ToString()) != 1 && currentSelection != "20YourSelf")
 				{
 					PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - buyCost);
 					// This key is the selected object's name, the same key BroughtOrNot reads.
 					PlayerPrefs.SetInt(currentSelection.ToString(), 1);
 					GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", currentSelection + "Bought");
+					BroughtOrNot();
 				}//cash check
 				else
 				{
@@ -132,10 +133,14 @@ public class PropertySceneScript : MonoBehaviour
 			{
 				sounds.PlayTouchSound();
 				sellConfirmation.SetActive(false);
-				// A sale credits sellCost and resets the ownership key to 0.
-				PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") + sellCost);
-				PlayerPrefs.SetInt(currentSelection.ToString(), 0);
-				GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", currentSelection + "Sold");
+				// Only an owned property sells: a sale credits sellCost and resets the ownership key to 0.
+				if (PlayerPrefs.GetInt(currentSelection.ToString()) == 1)
+				{
+					PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") + sellCost);
+					PlayerPrefs.SetInt(currentSelection.ToString(), 0);
+					GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", currentSelection + "Sold");
+					BroughtOrNot();
+				}//ownership check
 			}//check if hit
 			else if (hit.collider != null && hit.collider.transform.name == "SellNo")
 			{
@@ -200,14 +205,14 @@ public class PropertySceneScript : MonoBehaviour
 	{
 		PropertyScript temporaryPropertyScript = null;
 		temporaryPropertyScript = (PropertyScript)other.gameObject.GetComponent(typeof(PropertyScript));
-		// 20YourSelf leaves currentSelection unchanged, so BroughtOrNot shows the ownership of the
-		// previous selection.
+		// 20YourSelf becomes the selection too, so no buy or sale reaches the previous selection.
 		if (other.gameObject.name == "20YourSelf")
 		{
 			buyCashButton.SetActive(true);
 			buyCostText.text = "You Can't";
 			buyCost = temporaryPropertyScript.buyCost;
 			sellCost = temporaryPropertyScript.sellCost;
+			currentSelection =  other.gameObject.name;
 		}//20YourSelf
 		else
 		{

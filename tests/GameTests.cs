@@ -81,6 +81,10 @@ public class GameTests
 		Run("down 4 2", "up", "wait 1", "down 4 2", "up", "wait 1");
 		Assert.Equal(-6, shop.allButtons.transform.position.x);
 		Assert.Equal("You Can't", shop.buyCostText.text);
+		// 20YourSelf can't be bought, and its buttons don't sell the car.
+		Run("coins 1000000", "down 2 -2", "up", "down 1 -4", "up", "down -2 -2", "up", "down -3 -4", "up");
+		Assert.Equal(1000000, PlayerPrefs.GetInt("totalCash"));
+		Assert.Equal(1, PlayerPrefs.GetInt("2Car"));
 		Run("down -4 2", "up", "wait 1");
 		Assert.Equal(-3, shop.allButtons.transform.position.x);
 	}
@@ -89,15 +93,7 @@ public class GameTests
 	public void BuyingTakesTheCostOnlyWhenCoinsSuffice()
 	{
 		PropertySceneScript shop = Scenes.Property();
-		string printed = Run("coins 500", "wait 1", "down -2 -2", "up");
-		Assert.True(shop.buyConfirmation.activeInHierarchy);
-		printed += Run("down -3 -4", "up");
-		Assert.False(shop.buyConfirmation.activeInHierarchy);
-		Assert.Equal(0, PlayerPrefs.GetInt("totalCash"));
-		Assert.Equal(1, PlayerPrefs.GetInt("1CellPhone"));
-		Assert.Contains("analytics: 1CellPhoneBought", printed);
-		PlayerPrefs.SetInt("1CellPhone", 0);
-		Run("coins 499", "down -2 -2", "up", "down -3 -4", "up");
+		Run("coins 499", "wait 1", "down -2 -2", "up", "down -3 -4", "up");
 		Assert.Equal(499, PlayerPrefs.GetInt("totalCash"));
 		Assert.Equal(0, PlayerPrefs.GetInt("1CellPhone"));
 		Assert.True(shop.notEnoughCash.activeInHierarchy);
@@ -106,6 +102,17 @@ public class GameTests
 		Run("down -2 -2", "up", "down -1 -4", "up");
 		Assert.False(shop.buyConfirmation.activeInHierarchy);
 		Assert.Equal(499, PlayerPrefs.GetInt("totalCash"));
+		string printed = Run("coins 500", "down -2 -2", "up");
+		Assert.True(shop.buyConfirmation.activeInHierarchy);
+		printed += Run("down -3 -4", "up");
+		Assert.False(shop.buyConfirmation.activeInHierarchy);
+		Assert.Equal(0, PlayerPrefs.GetInt("totalCash"));
+		Assert.Equal(1, PlayerPrefs.GetInt("1CellPhone"));
+		Assert.Contains("analytics: 1CellPhoneBought", printed);
+		// The owned phone hides its buy button, and a dialog opened at the car doesn't buy it again.
+		Assert.False(shop.buyCashButton.activeInHierarchy);
+		Run("coins 500", "down 4 2", "up", "wait 1", "down -2 -2", "up", "down -4 2", "up", "wait 1", "down -3 -4", "up");
+		Assert.Equal(500, PlayerPrefs.GetInt("totalCash"));
 	}
 
 	[Fact]
@@ -113,6 +120,7 @@ public class GameTests
 	{
 		PropertySceneScript shop = Scenes.Property();
 		PlayerPrefs.SetInt("1CellPhone", 1);
+		PlayerPrefs.SetInt("2Car", 1);
 		string printed = Run("coins 100", "wait 1", "down 2 -2", "up", "down 3 -4", "up");
 		Assert.False(shop.sellConfirmation.activeInHierarchy);
 		Assert.Equal(100, PlayerPrefs.GetInt("totalCash"));
@@ -120,6 +128,10 @@ public class GameTests
 		Assert.Equal(500, PlayerPrefs.GetInt("totalCash"));
 		Assert.Equal(0, PlayerPrefs.GetInt("1CellPhone"));
 		Assert.Contains("analytics: 1CellPhoneSold", printed);
+		// The sold phone hides its sell button, and a dialog opened at the car doesn't sell it again.
+		Assert.False(shop.sellCashButton.activeInHierarchy);
+		Run("down 4 2", "up", "wait 1", "down 2 -2", "up", "down -4 2", "up", "wait 1", "down 1 -4", "up");
+		Assert.Equal(500, PlayerPrefs.GetInt("totalCash"));
 	}
 
 	[Fact]
