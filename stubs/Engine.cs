@@ -130,6 +130,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime => 0.02f;
 		public static float smoothDeltaTime => deltaTime;
+		public static float fixedDeltaTime => deltaTime;
 		public static float time => Engine.frameCount * deltaTime;
 	}//Time.
 
