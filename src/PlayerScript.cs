@@ -27,7 +27,7 @@ public class PlayerScript : MonoBehaviour
 			}//If ray hits/has been casted.
 		}//If pressed.
 		// Until a ray hits, the target x is 0. Example: 37 × 0.02 s = 0.74 units per step.
-		float newX = Mathf.MoveTowards((float) (myTransform.localPosition.x), characterNewXPosition, maxMoveSpeed * Time.fixedDeltaTime);
+		float newX = Mathf.MoveTowards(myTransform.localPosition.x, characterNewXPosition, maxMoveSpeed * Time.fixedDeltaTime);
 		Vector3 localPosition = myTransform.localPosition;
 		localPosition.x = newX;
 		myTransform.localPosition = localPosition;

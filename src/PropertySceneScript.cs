@@ -176,7 +176,7 @@ public class PropertySceneScript : MonoBehaviour
 		}//GetMouseButtonDown(0)
 		// The button row slides toward moveTowards at maxMoveSpeed units per second. Example: 25 ×
 		// 0.02 s = 0.5 units per frame.
-		float newX = Mathf.MoveTowards((float) (allButtons.gameObject.transform.position.x), moveTowards, maxMoveSpeed * Time.smoothDeltaTime);
+		float newX = Mathf.MoveTowards(allButtons.gameObject.transform.position.x, moveTowards, maxMoveSpeed * Time.smoothDeltaTime);
 		Vector3 buttonsPosition = allButtons.gameObject.transform.position;
 		buttonsPosition.x = newX;
 		allButtons.gameObject.transform.position = buttonsPosition;
