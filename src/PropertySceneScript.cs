@@ -111,11 +111,11 @@ public class PropertySceneScript : MonoBehaviour
 				buyConfirmation.SetActive(false);
 				// An equal balance is enough and leaves 0 coins. An owned property and 20YourSelf
 				// can't be bought. On failure the dialog still closes and the notice shows.
-				if (PlayerPrefs.GetInt("totalCash") >= buyCost && PlayerPrefs.GetInt(currentSelection.ToString()) != 1 && currentSelection != "20YourSelf")
+				if (PlayerPrefs.GetInt("totalCash") >= buyCost && PlayerPrefs.GetInt(currentSelection) != 1 && currentSelection != "20YourSelf")
 				{
 					PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - buyCost);
 					// This key is the selected object's name, the same key BroughtOrNot reads.
-					PlayerPrefs.SetInt(currentSelection.ToString(), 1);
+					PlayerPrefs.SetInt(currentSelection, 1);
 					GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", currentSelection + "Bought");
 					BroughtOrNot();
 				}//cash check
@@ -134,10 +134,10 @@ public class PropertySceneScript : MonoBehaviour
 				sounds.PlayTouchSound();
 				sellConfirmation.SetActive(false);
 				// Only an owned property sells: a sale credits sellCost and resets the ownership key to 0.
-				if (PlayerPrefs.GetInt(currentSelection.ToString()) == 1)
+				if (PlayerPrefs.GetInt(currentSelection) == 1)
 				{
 					PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") + sellCost);
-					PlayerPrefs.SetInt(currentSelection.ToString(), 0);
+					PlayerPrefs.SetInt(currentSelection, 0);
 					GameObject.Find("FlurryPersistantObject").BroadcastMessage("TrackEvent", currentSelection + "Sold");
 					BroughtOrNot();
 				}//ownership check
@@ -203,8 +203,7 @@ public class PropertySceneScript : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D other)
 	{
-		PropertyScript temporaryPropertyScript = null;
-		temporaryPropertyScript = (PropertyScript)other.gameObject.GetComponent(typeof(PropertyScript));
+		PropertyScript temporaryPropertyScript = (PropertyScript)other.gameObject.GetComponent(typeof(PropertyScript));
 		// 20YourSelf becomes the selection too, so no buy or sale reaches the previous selection.
 		if (other.gameObject.name == "20YourSelf")
 		{
@@ -231,8 +230,7 @@ public class PropertySceneScript : MonoBehaviour
 	/// </summary>
 	void BroughtOrNot()
 	{
-		int stringExistence = 0;
-		stringExistence = PlayerPrefs.GetInt(currentSelection.ToString());
+		int stringExistence = PlayerPrefs.GetInt(currentSelection);
 		if (stringExistence == 1)//1 if brought.
 		{
 			ownedGO.SetActive(true);
