@@ -237,7 +237,7 @@ public class PropertySceneScript : MonoBehaviour
 			buyCashButton.SetActive(false);
 			sellCashButton.SetActive(true);
 		}//1
-		else if (stringExistence == 0)//1 if brought.
+		else if (stringExistence == 0)//0 if not.
 		{
 			ownedGO.SetActive(false);
 			buyCashButton.SetActive(true);
