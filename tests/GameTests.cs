@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in is static: one scene at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the start's scenes and typed commands.</summary>
+/// <summary>Each feature through the start's scenes and typed commands.</summary>
 public class GameTests
 {
 	/// <summary>Runs the typed commands and returns what they printed.</summary>
